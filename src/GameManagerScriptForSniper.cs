@@ -128,7 +128,7 @@ public class GameManagerScriptForSniper : MonoBehaviour {
 				PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level") + 1);
 				// This advances ulevels, the key that the level select reads to unlock buttons.
 				PlayerPrefs.SetInt ("ulevels", PlayerPrefs.GetInt ("ulevels") + 1);
-		SceneManager.LoadScene ("loading");
+		SceneManager.LoadScene ("Loading");
 
 	}
 

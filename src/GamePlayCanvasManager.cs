@@ -202,7 +202,7 @@ public class GamePlayCanvasManager : MonoBehaviour {
 
 	public void OnNextLevel(){
 		PlayerPrefs.SetInt ("level",PlayerPrefs.GetInt ("level") + 1);
-		PlayerPrefs.SetInt ("levelUnlock", PlayerPrefs.GetInt ("levelUnlock") + 1);
+		PlayerPrefs.SetInt ("ulevels", PlayerPrefs.GetInt ("ulevels") + 1);
 		Application.LoadLevel ("Loading");
 	}
 
