@@ -46,6 +46,7 @@ namespace UnityEngine
             time = 0;
             Time.timeScale = 1f;
             PlayerPrefs.DeleteAll();
+            Random.generator = new System.Random(0);
             AudioListener.volume = 1f;
             AudioListener.pause = false;
             Advertisements.Advertisement.isInitialized = false;
@@ -58,8 +59,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Awake, Start, Update, due invokes and coroutines, then destroys and a pending
-        /// scene load.
+        /// One frame: Awake, then Start (all of a scene's Awakes before any Start), Update, due
+        /// invokes and coroutines, then destroys and a pending scene load.
         /// </summary>
         public static void Step()
         {
@@ -67,15 +68,20 @@ namespace UnityEngine
             frame++;
             Func<List<MonoBehaviour>> live = () => objects.Where(o => o.activeInHierarchy)
                 .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed).ToList();
-            foreach (var b in live().Where(b => !b.awoken))
+            // Again while a Start brings more objects to life, so they start in this frame too.
+            for (List<MonoBehaviour> fresh; ; )
             {
-                b.awoken = true;
-                Send(b, "Awake");
-            }
-            foreach (var b in live().Where(b => b.awoken && !b.started && b.enabled))
-            {
-                b.started = true;
-                Send(b, "Start");
+                foreach (var b in live().Where(b => !b.awoken))
+                {
+                    b.awoken = true;
+                    Send(b, "Awake");
+                }
+                if ((fresh = live().Where(b => !b.started && b.enabled).ToList()).Count == 0) break;
+                foreach (var b in fresh)
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
             }
             foreach (var b in live().Where(b => b.started && b.enabled))
             {
