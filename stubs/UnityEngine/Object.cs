@@ -16,16 +16,9 @@ namespace UnityEngine
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || (Gone(a) && Gone(b));
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !Gone(o);
         static bool Gone(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public override bool Equals(object o) => base.Equals(o);
         public override int GetHashCode() => base.GetHashCode();
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            var source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return Instantiate(original, source.transform.position, source.transform.rotation);
-        }
 
         /// <summary>
         /// Copies the whole hierarchy with its components; references that point inside it are
