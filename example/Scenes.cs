@@ -140,7 +140,9 @@ public static class Scenes
         gm.maincam = Obj("MainCamera");
         gm.maincam.transform.position = new Vector3(0f, 30f, -50f);
         Point("Billboard", 0f, 100f, 0f).AddComponent<looker>();
-        Obj("Lamp").AddComponent<Light>().gameObject.AddComponent<LightControl>();
+        var lamp = Obj("Lamp");
+        lamp.AddComponent<Light>();
+        lamp.AddComponent<LightControl>();
         gm.playerspawnpoints = Enumerable.Range(0, 9).Select(i => Point("playerspawnpoint" + i, 10f * i - 40f, 20f, 0f)).ToArray();
         gm.enemyspawnpoints = Enumerable.Range(0, 4).Select(i => Point("enemyspawnpoint" + i, 20f * i - 30f, 400f, 180f)).ToArray();
 

@@ -43,7 +43,7 @@ namespace UnityEngine
                         {
                             field.SetValue(component, inner);
                         }
-                        else if (value is Object[] array && field.FieldType.IsArray)
+                        else if (value is Object[] array)
                         {
                             var copied = (Array)array.Clone();
                             for (int i = 0; i < array.Length; i++)
