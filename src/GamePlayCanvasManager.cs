@@ -191,6 +191,8 @@ public class GamePlayCanvasManager : MonoBehaviour {
 		StartCoroutine (OnLateGamePause (2));
 	}
 	public void OnGameResume(){
+		// A resume within the pause's first second cancels its pending freeze.
+		StopAllCoroutines ();
 		pauseDial.SetActive (false);
 		Time.timeScale = 1;
 		AudioListener.pause = false;

@@ -23,6 +23,8 @@ public class ModeTests : Game
         Do("click OnGameResume", "wait 1");
         Assert.False(Shows("pauseDial"));
         Assert.NotEqual(frozen, Label("timerText"));
+        Do("click OnGamePause", "click OnGameResume", "wait 1.5");
+        Assert.Equal((1f, false), (Time.timeScale, AudioListener.pause));
 
         Do("click UP true", "click LEFT true", "click RIGHT false", "click DOWN false");
         Assert.True(GamePlayCanvasManager.up && GamePlayCanvasManager.left);

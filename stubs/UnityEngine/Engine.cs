@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Call> invokes = new List<Call>();
         internal static readonly List<(Object target, float due)> destroys = new List<(Object, float)>();
-        static readonly List<Routine> routines = new List<Routine>();
+        internal static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly HashSet<string> reported = new HashSet<string>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -218,6 +218,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time => (float)Engine.time;
+        public static float deltaTime => Engine.FrameTime * timeScale;
         public static float timeScale = 1f;
     }
 

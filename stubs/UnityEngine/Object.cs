@@ -227,6 +227,8 @@ namespace UnityEngine
         public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Send(this, methodName));
 
         public void StartCoroutine(string methodName, object value) => StartCoroutine((IEnumerator)Engine.Send(this, methodName, value));
+
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(routine => routine.owner == this);
     }
 
     [AttributeUsage(AttributeTargets.Field)]
