@@ -73,10 +73,13 @@ public class PlayerController : MonoBehaviour
     }
     void Update()
     {
-        // Seeds closest before the search. If no EnemyHeli exists it is null, and
-        // closest.transform below throws.
+        // Seeds closest before the search. If no EnemyHeli exists it is null, and the unit waits.
         closest = GameObject.FindGameObjectWithTag("EnemyHeli");
         FindClosestEnemy();
+        if (closest == null)
+        {
+            return;
+        }
         playerbulletspawnpoint.transform.LookAt(closest.transform);
         
         // speed is in units per frame and is not scaled by Time.deltaTime.

@@ -30,6 +30,11 @@ public class PlayerHome : MonoBehaviour
         playerhomehealthbar.fillAmount = phomehealth/100f;
         closest = GameObject.FindGameObjectWithTag("EnemyHeli");
         FindClosestEnemy();
+        // No EnemyHeli: nothing to aim at.
+        if (closest == null)
+        {
+            return;
+        }
         playerbulletspawnpoint.transform.LookAt(closest.transform);
         dist = Vector3.Distance(gameObject.transform.position, closest.transform.position);
 

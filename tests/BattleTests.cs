@@ -151,6 +151,7 @@ public class BattleTests : Game
         Assert.Equal(0, Count("A1(Clone)"));
         Assert.Equal(1, Count("BigExplosion(Clone)"));
         Assert.Equal(0, Script<GameManager>().counter);
+        Assert.DoesNotContain(log, l => l.Contains("(in PlayerController.Update)"));
     }
 
     [Fact]
@@ -169,6 +170,7 @@ public class BattleTests : Game
     public void TheHomeBaseFiresBurnsAndFallsEndingTheRound()
     {
         Do("load GamePlay", "wait 45");
+        Assert.DoesNotContain(log, l => l.Contains("(in PlayerHome.Update)"));
         Assert.NotEqual(0, Count("Spark(Clone)"));
         Do("hit PlayerHome SEBullet");
         Assert.Equal(0.96f, Fill("playerhomehealthbar"), 3);
