@@ -208,6 +208,11 @@ public class PlayerController : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         
+        // A unit that fell to an earlier hit in this frame is already on its way out.
+        if (health <= 0)
+        {
+            return;
+        }
         if (other.gameObject.CompareTag("EBullet"))
         {
             Instantiate(gm.explosion, gameObject.transform.position, gm.explosion.transform.rotation);

@@ -79,6 +79,11 @@ public class PlayerHome : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
+        // A fallen base takes no more hits, so its fall and Complete run once.
+        if (phomehealth <= 0)
+        {
+            return;
+        }
         // These checks use health from before this hit and run for any trigger, not only bullets.
         // At 30 or below the fires show. At 10 or below, every trigger spawns a big explosion.
         if (phomehealth <= 30f)

@@ -147,7 +147,11 @@ public class BattleTests : Game
         Do("hit A1(Clone) EBullet", "hit A1(Clone) SEBullet");
         Assert.Equal(83f, pc.health);
         Assert.Equal(0.83f, pc.playerhealthbar.fillAmount, 3);
-        for (int i = 0; i < 7; i++) Do("hit A1(Clone) EBullet");
+        for (int i = 0; i < 6; i++) Do("hit A1(Clone) EBullet");
+        var bullet = new GameObject("EBullet") { tag = "EBullet" }.AddComponent<Collider>();
+        unit.SendMessage("OnTriggerEnter", bullet);
+        unit.SendMessage("OnTriggerEnter", bullet);
+        Engine.Step();
         Assert.Equal(0, Count("A1(Clone)"));
         Assert.Equal(1, Count("BigExplosion(Clone)"));
         Assert.Equal(0, Script<GameManager>().counter);
@@ -181,6 +185,7 @@ public class BattleTests : Game
         Do("hit PlayerHome EBullet", "hit PlayerHome EBullet");
         Assert.True(Script<GameManager>().gamecomplete);
         Assert.True(Shows("cam2"));
+        Do("hit PlayerHome EBullet");
         Assert.Equal(1, Count("BigerExplosion(Clone)"));
         Do("wait 5.5");
         Assert.False(Shows("failedpanel"));
