@@ -203,7 +203,7 @@ public static class Scenes
         Func<string, GameObject, GameObject> plane = (name, bullet) =>
         {
             var flier = prefab(name, "Untagged").AddComponent<planecontoller>();
-            flier.speed = 1f;
+            flier.speed = 64f;
             flier.bullet = bullet;
             return flier.gameObject;
         };

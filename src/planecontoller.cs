@@ -19,7 +19,8 @@ public class planecontoller : MonoBehaviour
     }
     void Update()
     {
-        transform.Translate(Vector3.left * speed);
+        // speed is in units per second, so the flight is the same at any frame rate.
+        transform.Translate(Vector3.left * speed * Time.deltaTime);
     }
     public void Fire()
     {

@@ -233,6 +233,9 @@ public class BattleTests : Game
         float x = plane.transform.position.x;
         Do("wait 1");
         Assert.Equal(x - 64f, plane.transform.position.x, 1);
+        Do("click Paused", "wait 1");
+        Assert.Equal(x - 64f, plane.transform.position.x, 1);
+        Do("click Resume");
         Assert.Equal(0, Count("EnemyBullet(Clone)"));
         Do("wait 1.5");
         Assert.Equal(1, Count("EnemyBullet(Clone)"));
