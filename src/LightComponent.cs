@@ -14,12 +14,12 @@ public class LightComponent : ExploderComponent {
         float startIntencity = light.intensity;
         float startTime = Time.time;
         // Intensity fades linearly from the prefab value to zero over explodeDuration. The light
-        // is then destroyed.
+        // and its object are then destroyed.
         while(exploder.explodeDuration > Time.time - startTime){
             light.intensity = Mathf.Lerp(startIntencity, 0.0f, (Time.time-startTime) / exploder.explodeDuration);
             yield return new WaitForEndOfFrame();
         }
-        Destroy(light);
+        Destroy(light.gameObject);
         yield return null;
     }
     public override void onExplosionStarted(Exploder exploder)

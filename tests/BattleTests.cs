@@ -219,7 +219,7 @@ public class BattleTests : Game
         Do("wait 0.5");
         Assert.InRange(light.intensity, 3.5f, 4.5f);
         Do("wait 0.5");
-        Assert.Null(Get("ExplosionLight(Clone)").GetComponent<Light>());
+        Assert.Equal(0, Count("ExplosionLight(Clone)"));
         var fire = Get("ExplosionEffects(Clone)").transform.GetChild(0);
         var particles = fire.GetComponent<ParticleSystem>();
         Assert.Equal((10f, 2f, 2f, 1.5f), (particles.startSpeed, particles.startSize, fire.localScale.x, particles.playbackSpeed));
