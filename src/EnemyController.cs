@@ -40,16 +40,16 @@ public class EnemyController : MonoBehaviour
     public void FindClosestPlayer()
     {
         gos = GameObject.FindGameObjectsWithTag("Player");
-        float distance1 = Mathf.Infinity;
-        Vector3 position1 = transform.position;
+        float distance = Mathf.Infinity;
+        Vector3 position = transform.position;
         foreach (GameObject go in gos)
         {
-            Vector3 diff = go.transform.position - position1;
-            float curDistance1 = diff.sqrMagnitude;
-            if (curDistance1 < distance1)
+            Vector3 diff = go.transform.position - position;
+            float curDistance = diff.sqrMagnitude;
+            if (curDistance < distance)
             {
                 closest = go;
-                distance1 = curDistance1;
+                distance = curDistance;
             }
         }
     }

@@ -160,16 +160,16 @@ public class PlayerController : MonoBehaviour
     {
         gos = GameObject.FindGameObjectsWithTag("EnemyHeli") ;
         // Squared distances give the same ordering without a square root.
-        float distance1 = Mathf.Infinity;
-        Vector3 position1 = transform.position;
+        float distance = Mathf.Infinity;
+        Vector3 position = transform.position;
         foreach (GameObject go in gos)
         {
-            Vector3 diff = go.transform.position - position1;
-            float curDistance1 = diff.sqrMagnitude;
-            if (curDistance1 < distance1)
+            Vector3 diff = go.transform.position - position;
+            float curDistance = diff.sqrMagnitude;
+            if (curDistance < distance)
             {
                 closest = go;
-                distance1 = curDistance1;
+                distance = curDistance;
             }
         }
     }

@@ -49,16 +49,16 @@ public class PlayerHome : MonoBehaviour
     public void FindClosestEnemy()
     {
         gos = GameObject.FindGameObjectsWithTag("EnemyHeli");
-        float distance1 = Mathf.Infinity;
-        Vector3 position1 = transform.position;
+        float distance = Mathf.Infinity;
+        Vector3 position = transform.position;
         foreach (GameObject go in gos)
         {
-            Vector3 diff = go.transform.position - position1;
-            float curDistance1 = diff.sqrMagnitude;
-            if (curDistance1 < distance1)
+            Vector3 diff = go.transform.position - position;
+            float curDistance = diff.sqrMagnitude;
+            if (curDistance < distance)
             {
                 closest = go;
-                distance1 = curDistance1;
+                distance = curDistance;
             }
         }
     }
